@@ -338,4 +338,19 @@ public class Purchaseables
     public Button buyInappBtn;
 
 }
+/// <summary>
+/// A pack of game cash sold in-app, with its UI references, set in the Inspector. ProductID must
+/// match a case in OnPurchasedInapp.
+/// </summary>
+[System.Serializable]
+public class CashPack
+{
+    public string name;
+    public string details;
+    public string ProductID;
+
+    public Text nameTxt;
+    public Text detaiksTxt;
+    public Button buyInappBtn;
+}
 #endregion

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace lansaLor
+{
+    public class GameManager : MonoBehaviour
+    {
+        public static GameManager instance;
+
+        public GameState gameState;
+
+        void Awake()
+        {
+            instance = this;
+        }
+    }
+}
