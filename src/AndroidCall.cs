@@ -225,7 +225,7 @@ public class AndroidCall : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.O))
         {
-            PlayerPrefs.SetInt("TOTAL_CASH", PlayerPrefs.GetInt("TOTAL_CASH", 0) + 5000);
+            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash", 0) + 5000);
         }
     }
 

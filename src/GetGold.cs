@@ -26,7 +26,7 @@ public class GetGold : MonoBehaviour {
         AndroidCall.s_jo.CallStatic("XiaoMiVideo", "2" );
     }
     /// <summary>
-    /// Adds 100 to the TotalCash key, which differs from the TOTAL_CASH key AndroidCall uses.
+    /// Adds 100 to the TotalCash key, the cash that the store shows.
     /// </summary>
     public void GetDongXi()
     {
