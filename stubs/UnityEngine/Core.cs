@@ -176,7 +176,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<Timer> timers = new List<Timer>();
         internal static double now;
@@ -192,7 +192,7 @@ namespace UnityEngine
         /// <summary>
         /// One frame: pending components wake, Start once, Update, then due Invokes and coroutines.
         /// </summary>
-        public static void Frame()
+        internal static void Frame()
         {
             now += Time.deltaTime;
             components.RemoveAll(c => c.destroyed);
@@ -237,7 +237,7 @@ namespace UnityEngine
         /// <summary>
         /// What loading a scene does: destroys every object that DontDestroyOnLoad did not keep.
         /// </summary>
-        public static void Unload()
+        internal static void Unload()
         {
             foreach (GameObject go in objects.ToArray())
             {

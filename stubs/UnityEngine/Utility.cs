@@ -30,7 +30,7 @@ namespace UnityEngine
         /// <summary>
         /// The key that the start holds down for one frame, if any.
         /// </summary>
-        public static KeyCode? down;
+        internal static KeyCode? down;
 
         public static bool GetKeyDown(KeyCode key)
         {
