@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class FreeButtle : MonoBehaviour {
@@ -9,7 +10,9 @@ public class FreeButtle : MonoBehaviour {
         Instance = this;
     }
     // Use this for initialization
-    void Start () {
+    IEnumerator Start () {
+        // The delay lets the native ad switch arrive before KeyAd is read.
+        yield return new WaitForSeconds(1.5f);
         if (AndroidCall.Instance.KeyAd != 0)
         {
             FreeTrial.SetActive(true); 

@@ -92,8 +92,7 @@ public class GunDataManager : MonoBehaviour
         }
         if (Weapons != null)
         {
-            // The label is rebuilt only when the clip count changes. A change to reserve ammo
-            // alone is stored below but only shows at the next clip change.
+            // The label is rebuilt only when the clip count or the reserve ammo changes.
             if (Weapons.CurrentWeaponBehaviorComponent.bulletsLeft != clipBullet)
             {
                 clipBullet = Weapons.CurrentWeaponBehaviorComponent.bulletsLeft;
@@ -102,6 +101,7 @@ public class GunDataManager : MonoBehaviour
             if (Weapons.CurrentWeaponBehaviorComponent.ammo != totalBullets)
             {
                 totalBullets = Weapons.CurrentWeaponBehaviorComponent.ammo;
+                GunBullets.text = clipBullet.ToString() + "/" + totalBullets.ToString();
             }
             if (CurrentGunIndex != Weapons.currentWeapon)
             {
@@ -120,7 +120,7 @@ public class GunDataManager : MonoBehaviour
     int weaponID, bullets;
     /// <summary>
     /// Grants weapon wID with b reserve rounds after a 1 second delay. If this is called twice
-    /// within that second, both delayed calls use the last values.
+    /// within that second, the first delayed call uses the last values and cancels the second.
     /// </summary>
     public void setWeapon(int wID, int b)
     {
@@ -147,7 +147,7 @@ public class GunDataManager : MonoBehaviour
         // weapon ends with an empty clip and b in reserve.
         Weapons.weaponOrder[weaponID].GetComponent<WeaponBehavior>().bulletsLeft = 0;
         Weapons.weaponOrder[weaponID].GetComponent<WeaponBehavior>().ammo = bullets;
-        CancelInvoke("setWeaponobj");
+        CancelInvoke("setWwaponobj");
     }
 
     void updateWeaponPurchases()

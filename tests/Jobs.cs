@@ -91,8 +91,9 @@ public class Jobs : Play
     public void FreeWeaponTrial()
     {
         Launch(adSwitch: 1);
+        Do("wait 1.4");
         Assert.DoesNotContain("FreeTrial", Shown());
-        Do("wait 0.6", "load Menu");
+        Do("wait 0.2");
         Assert.Contains("FreeTrial", Shown());
         Do("send FreeButtle TryOut_AK");
         Assert.Equal(1, PlayerPrefs.GetInt("AK47"));
@@ -137,6 +138,7 @@ public class Jobs : Play
         PlayerPrefs.SetInt("Grenades", 1);
         Launch();
         Do("load Game");
+        Assert.Contains("GunBullets \"30/60\"", Shown());
         WeaponBehavior.Instance.bulletsLeft = 29;
         Do("wait 0.02");
         Assert.Contains("GunBullets \"29/60\"", Shown());

@@ -307,7 +307,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Calls the method of that name, private ones too, as the engine does; a thrown exception is
-        /// logged and the game goes on. Returns whether the component has such a method.
+        /// logged and the game goes on. A method that returns IEnumerator, as Start may, runs as a
+        /// coroutine. Returns whether the component has such a method.
         /// </summary>
         internal static bool Send(Component c, string method, object value)
         {
@@ -320,7 +321,11 @@ namespace UnityEngine
             try
             {
                 object[] args = value == null ? null : new[] { Convert.ChangeType(value, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-                m.Invoke(c, args);
+                IEnumerator routine = m.Invoke(c, args) as IEnumerator;
+                if (routine != null)
+                {
+                    Step(c, routine);
+                }
             }
             catch (Exception e)
             {
