@@ -11,7 +11,7 @@ public static class Scenes
     public static void Menu()
     {
         // First, so that a later load destroys its own AndroidCall before that one wakes.
-        dasdadad keeper = Add<dasdadad>("dasdadad");
+        DontDestroy keeper = Add<DontDestroy>("DontDestroy");
         keeper.DontDestroyObjects = new[] { Make("AndroidCall") };
         keeper.DontDestroyObjects[0].AddComponent<AndroidCall>();
         Dialogue();

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Keeps the listed objects alive across scene loads on first load; a later instance destroys its
 /// own copies so only one set survives.
 /// </summary>
-public class dasdadad : MonoBehaviour {
+public class DontDestroy : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () 
