@@ -60,7 +60,7 @@ public class AndroidCall : MonoBehaviour
         print("你走没走");
         AndroidSingle();
         print("你走没走Assignment");
-        StartCoroutine(Startt());
+        StartCoroutine(FetchAdSwitch());
         print("你走没走AndroidSingle");
         Assignment();
         Assignment2();
@@ -121,7 +121,7 @@ public class AndroidCall : MonoBehaviour
     /// Waits half a second before asking the native side for the ad switch, then overwrites KeyAd
     /// with its result.
     /// </summary>
-    IEnumerator Startt()
+    IEnumerator FetchAdSwitch()
     {
         yield return new WaitForSeconds(0.5f);
         print("get hb Switch  a============");
@@ -131,7 +131,7 @@ public class AndroidCall : MonoBehaviour
         print("get ad Switch  b=" + a);
 
     }
-    IEnumerator Starts()
+    IEnumerator RefreshSwitches()
     {
         yield return new WaitForSeconds(3f);
         s_jo.CallStatic("getAdSwitch"); s_jo.CallStatic("getBlackSwitch");
@@ -154,7 +154,7 @@ public class AndroidCall : MonoBehaviour
     IEnumerator NTopen()
     {
         yield return new WaitForSeconds(3f);
-        // Reads KeyAd three seconds after Start, after Startt has had time to set it.
+        // Reads KeyAd three seconds after Start, after FetchAdSwitch has had time to set it.
         if (KeyAd == 1)
         {
             s_jo.CallStatic("showPushAd");
