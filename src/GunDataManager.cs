@@ -132,10 +132,10 @@ public class GunDataManager : MonoBehaviour
             Weapons = GameObject.FindObjectOfType<PlayerWeapons>();
 
         }
-        Invoke("setWwaponobj", 1f);
+        Invoke("setWeaponObj", 1f);
     }
 
-    void setWwaponobj()
+    void setWeaponObj()
     {
         Weapons.weaponOrder[weaponID].GetComponent<WeaponBehavior>().haveWeapon = true;
         // Stops any coroutine running on this HUD, such as an earlier weapon switch, before the
@@ -147,7 +147,7 @@ public class GunDataManager : MonoBehaviour
         // weapon ends with an empty clip and b in reserve.
         Weapons.weaponOrder[weaponID].GetComponent<WeaponBehavior>().bulletsLeft = 0;
         Weapons.weaponOrder[weaponID].GetComponent<WeaponBehavior>().ammo = bullets;
-        CancelInvoke("setWwaponobj");
+        CancelInvoke("setWeaponObj");
     }
 
     void updateWeaponPurchases()
