@@ -73,12 +73,11 @@ public class AndroidCall : MonoBehaviour
     /// </summary>
     public static bool isNewDay()
     {
-        if (!PlayerPrefs.GetString("AllDay").Contains(System.DateTime.Now.ToLongDateString().ToString()))
+        if (!PlayerPrefs.GetString("AllDay").Contains(System.DateTime.Now.ToLongDateString()))
         {
 
-            string save = PlayerPrefs.GetString("AllDay");
             // The stored string grows by one date per day and is never trimmed.
-            PlayerPrefs.SetString("AllDay", save + "/" + System.DateTime.Now.ToLongDateString().ToString());
+            PlayerPrefs.SetString("AllDay", PlayerPrefs.GetString("AllDay") + "/" + System.DateTime.Now.ToLongDateString());
             return true;
         }
         return false;
@@ -248,8 +247,7 @@ public class AndroidCall : MonoBehaviour
             m_target = gameObject;
         }
         print("dsadasdasd");
-        string _mmFuncStr = m_mmF.ToString();
-        Debug.Log("mm function name : " + _mmFuncStr + "!!!!");
+        Debug.Log("mm function name : " + m_mmF + "!!!!");
         Debug.Log("item id : " + payCode);
         Debug.Log("callBack object name : " + m_target.name);
         Debug.Log("buy count : " + m_count);

@@ -9,6 +9,5 @@ public class LevelComplete : MonoBehaviour
     {
         // Shows the full reward of the level stored under SelectedLevel, taken from mission 0.
         CashReward.text = GameData.Instance.getSelectedLevel(0, PlayerPrefs.GetInt("SelectedLevel")).getReward().ToString();
-        string playercompletelevel = "Level_Completed_" + PlayerPrefs.GetInt("SelectedLevel").ToString();
     }
 }

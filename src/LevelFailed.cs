@@ -8,8 +8,6 @@ public class LevelFailed : MonoBehaviour
     private void OnEnable()
     {
         // A failed level pays half the reward, rounded down, so a reward of 25 shows 12.
-        int MoneyR = Mathf.FloorToInt(GameData.Instance.getSelectedLevel(0, PlayerPrefs.GetInt("SelectedLevel")).getReward()/2);
-        CashReward.text = MoneyR.ToString();
-        string playercompletelevel = "Level_Failed_" + PlayerPrefs.GetInt("SelectedLevel").ToString();
+        CashReward.text = Mathf.FloorToInt(GameData.Instance.getSelectedLevel(0, PlayerPrefs.GetInt("SelectedLevel")).getReward()/2).ToString();
     }
 }
